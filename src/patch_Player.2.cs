@@ -1,29 +1,21 @@
 using System;
 using System.Linq;
-using MonoMod.RuntimeDetour;
 using UnityEngine;
 using System.Reflection.Emit;
 using BepInEx;
-using IL;
 using RWCustom;
 using static RotundWorld.BellyPlus;
 using static RotundWorld.BPOptions;
-using static RotundWorld.SubmergedAPI;
-using Mono.Cecil.Cil;
 using MoreSlugcats;
 using System.Security;
 using System.Security.Permissions;
 using System.Runtime.CompilerServices;
 using On;
 
-using Noise;
-using JetBrains.Annotations;
-using OverseerHolograms;
-using SprobParasiticScug;
 
 namespace RotundWorld
 {
-    public class patch_Player
+    public partial class patch_Player
     {
 
         private static readonly int seedKey = 0;
@@ -379,6 +371,221 @@ namespace RotundWorld
             }
 
 
+        }
+        #endregion
+
+        #region Hooks
+        // Every creature: the belly's timers and strains relax by 1 each tick
+        public static void BPCreature_Update(On.Creature.orig_Update orig, Creature self, bool eu)
+        {
+            orig(self, eu);
+            BellyClass.Belly belly = BellyClass.GetBelly(self);
+            belly.pushingOther = Math.Max(belly.pushingOther - 1, 0);
+            belly.boostCounter = Math.Max(belly.boostCounter - 1, 0);
+            belly.beingPushed = Math.Max(belly.beingPushed - 1, 0);
+            belly.boostStrain = Math.Max(belly.boostStrain - 1, 0);
+            belly.squishForce = Math.Max(belly.squishForce - 1, 0);
+            belly.corridorExhaustion = Math.Max(belly.corridorExhaustion - 1, 0);
+            belly.myHeat = Math.Max(belly.myHeat - 1, 0);
+        }
+
+        public static void BPPlayer_Update(On.Player.orig_Update orig, Player self, bool eu)
+        {
+            orig(self, eu);
+            if (VisualsOnly() || self.room == null) return;
+
+            BellyClass.Belly belly = BellyClass.GetBelly(self);
+            Creature held = GetGraspedCreature(self);
+            belly.pullingOther = held != null && (IsStuckOrWedged(held) || ObjIsPullingOther(held));
+
+            // Wiggling across the stuck axis, in the wiggle direction, times the next boost
+            int across = belly.verticalStuck ? self.input[0].x : self.input[0].y;
+            if (belly.isStuck && across == (belly.verticalStuck ? belly.myFlipValX : belly.myFlipValY) && belly.wiggleCount < 10)
+                belly.wiggleCount++;
+
+            BPUUpdatePass5(self);
+
+            // Food on the back: a double tap of grab stores food or takes it back out
+            FoodOnBack food = belly.foodOnBack;
+            food.counter = Math.Max(food.counter - 1, 0);
+            if (self.input[0].pckp && !self.input[1].pckp) food.counter += 15;
+            if (food.counter > 20 && food.HasAFood)
+            {
+                food.FoodToHand(eu);
+                food.counter = 0;
+            }
+            food.Update();
+            if (self.dead) food.DropFood();
+        }
+        #endregion
+
+        #region Reading the belly
+        public static bool ObjIsStuck(Creature c) => BellyClass.GetBelly(c).isStuck;
+        public static bool ObjIsWedged(Creature c) => BellyClass.GetBelly(c).wedgeStrain > 0;
+        public static bool IsStuckOrWedged(Creature c) => ObjIsStuck(c) || ObjIsWedged(c);
+        public static bool ObjIsVerticalStuck(Creature c) => BellyClass.GetBelly(c).verticalStuck;
+        public static bool IsVerticalStuck(Player self) => ObjIsVerticalStuck(self);
+        public static Vector2 ObjGetStuckVector(Creature c) => BellyClass.GetBelly(c).stuckVector;
+        public static int ObjGetXFlipDirection(Creature c) => BellyClass.GetBelly(c).myFlipValX;
+        public static int ObjGetYFlipDirection(Creature c) => BellyClass.GetBelly(c).myFlipValY;
+        public static bool PipeStatus(Creature c) => BellyClass.GetBelly(c).inPipeStatus;
+        public static bool ObjIsPushingOther(Creature c) => BellyClass.GetBelly(c).pushingOther > 0;
+        public static bool ObjIsPullingOther(Creature c) => BellyClass.GetBelly(c).pullingOther;
+        public static bool ObjIsPushingOrPullingOther(Creature c) => ObjIsPushingOther(c) || ObjIsPullingOther(c);
+        public static bool InPullingChain(Creature c) => BellyClass.GetBelly(c).pullingOther;
+        public static int ObjBeingPushed(Creature c) => BellyClass.GetBelly(c).beingPushed;
+        public static int ObjGetHeat(Creature c) => BellyClass.GetBelly(c).myHeat;
+        public static bool ObjIsSlick(Creature c) => BellyClass.GetBelly(c).slicked;
+        public static float GetProgress(Player self) => BellyClass.GetBelly(self).loosenProg;
+        public static bool ObjIsStuckable(Creature c) => c is Player || c is LanternMouse || c is Cicada || c is Scavenger || c is Lizard;
+        public static Creature GetGraspedCreature(Player self) => self.grasps.Select(grasp => grasp?.grabbed as Creature).FirstOrDefault(c => c != null);
+
+        public static bool IsGraspingStuckable(Player self)
+        {
+            Creature held = GetGraspedCreature(self);
+            return held != null && ObjIsStuckable(held);
+        }
+
+        public static float GetCappedBoostStrain(Player self) => Mathf.Min(BellyClass.GetBelly(self).boostStrain, 20);
+
+        // A player still deep in its stuck spot is far from the sweet spot
+        public static float GetSweetSpotPerc(Player target) => Mathf.Clamp01(GetProgress(target));
+
+        public static int GetChubValue(Player self) => self.FoodInStomach - self.slugcatStats.foodToHibernate;
+        public static int GetOverstuffed(Player self) => Math.Max(self.FoodInStomach - self.MaxFoodInStomach, 0);
+
+        // 1 under the threshold, down to 0.5 at twice the threshold
+        public static float GetExhaustionMod(Player self, float threshold)
+        {
+            return Mathf.Lerp(1f, 0.5f, Mathf.InverseLerp(threshold, threshold * 2f, BellyClass.GetBelly(self).corridorExhaustion));
+        }
+
+        public static int GetLivingPlayers(Player self) => self.room.game.Players.Count(p => p.realizedCreature != null && !p.realizedCreature.dead);
+        public static bool IsPiggyBacked(Player self) => self.onBack != null;
+        #endregion
+
+        #region Changing the belly
+        public static void ObjPushedOn(Creature c)
+        {
+            BellyClass.GetBelly(c).beingPushed = 4;
+        }
+
+        public static void ObjGainStuckStrain(Creature c, float amount)
+        {
+            BellyClass.GetBelly(c).stuckStrain += amount;
+        }
+
+        public static void ObjGainHeat(Creature c, int amount)
+        {
+            BellyClass.GetBelly(c).myHeat += amount;
+        }
+
+        public static void ObjGainSquishForce(Creature c, int amount, int cap)
+        {
+            BellyClass.Belly belly = BellyClass.GetBelly(c);
+            belly.squishForce = Math.Max(belly.squishForce, Math.Min(belly.squishForce + amount, cap));
+        }
+
+        public static void ObjGainBoostStrain(Creature c, int beef, int amount, int cap)
+        {
+            BellyClass.Belly belly = BellyClass.GetBelly(c);
+            belly.boostStrain = Math.Max(belly.boostStrain, Math.Min(belly.boostStrain + amount, cap));
+            belly.boostBeef = Math.Max(belly.boostBeef, beef);
+        }
+
+        // Fully loosened, the creature pops free
+        public static void ObjGainLoosenProg(Creature c, float amount)
+        {
+            BellyClass.Belly belly = BellyClass.GetBelly(c);
+            belly.loosenProg += amount;
+            if (belly.loosenProg >= 1f)
+            {
+                belly.isStuck = false;
+                belly.wedgeStrain = 0f;
+                belly.loosenProg = 0f;
+            }
+        }
+
+        public static void ObjSetWideEyes(Creature c, int ticks)
+        {
+            BellyClass.GetBelly(c).wideEyes = ticks;
+        }
+
+        public static void ObjSetFwumpDelay(Creature c, int ticks)
+        {
+            BellyClass.GetBelly(c).fwumpDelay = ticks;
+        }
+
+        public static void ObjSetFwumpFlag(Creature c, int ticks)
+        {
+            BellyClass.GetBelly(c).fwumpFlag = ticks;
+        }
+
+        public static void ObjApplySlickness(Creature c)
+        {
+            BellyClass.GetBelly(c).slicked = true;
+        }
+
+        public static bool CheckApplyLather(Player self, Creature target) => ObjIsSlick(self) && !ObjIsSlick(target);
+
+        // A creature that is itself pulling hands the strain down its chain
+        public static void PassDownBenifits(Creature c, float strain, int boost, int cap)
+        {
+            ObjGainStuckStrain(c, strain);
+            ObjGainBoostStrain(c, 0, boost, cap);
+            if (ObjIsPullingOther(c) && c is Player puller && GetGraspedCreature(puller) != null)
+                PassDownBenifits(GetGraspedCreature(puller), strain, boost, cap);
+        }
+        #endregion
+
+        #region Bodies, effects, finding
+        public static BodyPart GetHead(Player self) => (self.graphicsModule as PlayerGraphics).head;
+
+        public static Vector2 ObjGetBodyChunkPos(Creature c, string part)
+        {
+            Vector2 rear = c.bodyChunks[c.bodyChunks.Length - 1].pos;
+            if (part == "rear") return rear;
+            if (part == "middle") return Vector2.Lerp(c.bodyChunks[0].pos, rear, 0.5f);
+            return c.bodyChunks[0].pos;
+        }
+
+        public static Vector2 ObjGetHeadPos(Creature c) => c.bodyChunks[0].pos;
+
+        // The radius of a body chunk, the last one for an index past the end
+        public static float BonusChunkRad(Creature c, int index) => c.bodyChunks[Math.Min(index, c.bodyChunks.Length - 1)].rad;
+
+        public static void MakeSquealch(Creature c, bool loud)
+        {
+            c.room.PlaySound(SoundID.Swollen_Water_Nut_Terrain_Impact, c.mainBodyChunk, false, loud ? 1.2f : 0.7f, 1f);
+        }
+
+        public static void TrySplat(Player p, int chunk, Vector2 direction, float min, float max)
+        {
+            if (p == null) return;
+            p.bodyChunks[chunk].vel += direction * Mathf.Lerp(min, max, UnityEngine.Random.value);
+        }
+
+        public static void DoNoirSounds(Player self, bool loud)
+        {
+            self.room.PlaySound(SoundID.Slugcat_Skid_On_Ground_Init, self.mainBodyChunk, false, loud ? 1f : 0.5f, 1.4f);
+        }
+
+        public static Player FindPlayerInRange(Player self) => FindInRange<Player>(self, 0, -1);
+        public static Lizard FindLizardInRange(Player self, int myChunk, int lizardChunk) => FindInRange<Lizard>(self, myChunk, lizardChunk);
+
+        // A living creature of the kind in self's room whose chunk is within 35 of self's chunk;
+        // a chunk of -1 is the creature's last
+        public static T FindInRange<T>(Player self, int myChunk, int theirChunk) where T : Creature
+        {
+            foreach (UpdatableAndDeletable obj in self.room.updateList)
+            {
+                if (obj is T c && c != self && !c.dead)
+                {
+                    BodyChunk chunk = c.bodyChunks[theirChunk < 0 ? c.bodyChunks.Length - 1 : theirChunk];
+                    if (Vector2.Distance(self.bodyChunks[myChunk].pos, chunk.pos) < 35f) return c;
+                }
+            }
+            return null;
         }
         #endregion
 

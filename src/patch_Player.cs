@@ -335,9 +335,7 @@ namespace RotundWorld
 									Creature creature2 = physicalObject;
 									float num10 = 0.0003f;
 									float num11;
-									// This slick check is on the player, not the target, unlike
-									// the other loosen multipliers.
-									if (!patch_Player.ObjIsSlick(self))
+									if (!patch_Player.ObjIsSlick(physicalObject))
 									{
 										num11 = 1f;
 									}
