@@ -56,6 +56,16 @@ public class PushingTests
         Assert.True(pusher.boostStrain >= 10 && pusher.myHeat >= 49);
         Assert.True(target.myHeat > heat && target.boostStrain > 0 && target.loosenProg > loosen);
         Assert.Equal(new[] { SoundID.Slugcat_Normal_Jump, SoundID.Slugcat_Terrain_Impact_Medium }, w.room.playedSounds.Skip(sounds).Select(s => s.id));
+
+        // Each further tick of the charge loosens by the target's slickness, not the pusher's
+        pusher.slicked = true;
+        loosen = target.loosenProg;
+        w.Tick(x: 1, jmp: true);
+        Assert.Equal(0.0003f, target.loosenProg - loosen, 6);
+        target.slicked = true;
+        loosen = target.loosenProg;
+        w.Tick(x: 1, jmp: true);
+        Assert.Equal(0.0009f, target.loosenProg - loosen, 6);
     }
 
     [Fact]
