@@ -432,7 +432,7 @@ namespace RotundWorld
         public static bool ObjIsPushingOther(Creature c) => BellyClass.GetBelly(c).pushingOther > 0;
         public static bool ObjIsPullingOther(Creature c) => BellyClass.GetBelly(c).pullingOther;
         public static bool ObjIsPushingOrPullingOther(Creature c) => ObjIsPushingOther(c) || ObjIsPullingOther(c);
-        public static bool InPullingChain(Creature c) => BellyClass.GetBelly(c).pullingOther;
+        public static bool InPullingChain(Creature c) => ObjIsPullingOther(c);
         public static int ObjBeingPushed(Creature c) => BellyClass.GetBelly(c).beingPushed;
         public static int ObjGetHeat(Creature c) => BellyClass.GetBelly(c).myHeat;
         public static bool ObjIsSlick(Creature c) => BellyClass.GetBelly(c).slicked;
