@@ -8,8 +8,7 @@ public class CarryingTests
     private static (World, Lizard) Holding(float headX)
     {
         World w = new World();
-        Lizard lizard = w.AddStuck(new Lizard());
-        w.Place(lizard, new Vector2(headX, 20f));
+        Lizard lizard = w.AddStuck(new Lizard(), headX);
         w.player.SlugcatGrab(lizard, 0);
         return (w, lizard);
     }

@@ -149,8 +149,7 @@ public class PushingTests
     public void APullersBoostIsPassedDownToWhatItHolds()
     {
         World w = new World();
-        Lizard lizard = w.AddStuck(new Lizard());
-        w.Place(lizard, new Vector2(300f, 20f));
+        Lizard lizard = w.AddStuck(new Lizard(), 300f);
         w.player.SlugcatGrab(lizard, 0);
         w.Tick(jmp: true);
         Assert.True(w.Belly(w.player).pullingOther);

@@ -39,10 +39,10 @@ public class World : Player.PlayerController
         return p;
     }
 
-    // A creature stuck pointing away from the player, its rear just ahead of the player
-    public T AddStuck<T>(T creature) where T : Creature
+    // A creature stuck pointing away from the player, by default its rear just ahead of the player
+    public T AddStuck<T>(T creature, float headX = 145f) where T : Creature
     {
-        BellyClass.Belly belly = BellyClass.GetBelly(Place(creature, new Vector2(145f, 20f)));
+        BellyClass.Belly belly = BellyClass.GetBelly(Place(creature, new Vector2(headX, 20f)));
         belly.isStuck = true;
         belly.stuckVector = new Vector2(1f, 0f);
         return creature;
