@@ -66,10 +66,13 @@ namespace RotundWorld
                 if (spear == null) return;
 
                 // Food that is deleted or grabbed by anyone, including the owner, is dropped from
-                // the back. The stick is deactivated, so the two objects are no longer linked.
+                // the back. The stick is deactivated, so the two objects are no longer linked,
+                // and the food's collision is restored.
                 if (spear.slatedForDeletetion || spear.grabbedBy.Count > 0)
                 {
                     if (abstractStick != null) abstractStick.Deactivate();
+                    spear.ChangeCollisionLayer(origCollisionLayer);
+                    spear.bodyChunks[0].collideWithTerrain = true;
                     spear = null;
                     return;
                 }
@@ -191,7 +194,7 @@ namespace RotundWorld
 
                 origCollisionLayer = spear.collisionLayer;
                 // Layer 0 and no terrain collision stop the stored food from bumping into things.
-                // The original layer is restored when the food is taken out or dropped.
+                // The original layer is restored when the food is taken out, dropped or grabbed.
                 spear.ChangeCollisionLayer(0);
                 spear.bodyChunks[0].collideWithTerrain = false;
                 ChangeOverlap(false);

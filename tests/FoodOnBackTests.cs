@@ -88,5 +88,7 @@ public class FoodOnBackTests
         w.player.GraphicsModuleUpdated(true, false);
         Assert.Null(food.spear);
         Assert.Empty(mushroom.abstractPhysicalObject.stuckObjects);
+        Assert.Equal(2, mushroom.collisionLayer);
+        Assert.True(mushroom.firstChunk.collideWithTerrain);
     }
 }
