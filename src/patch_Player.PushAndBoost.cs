@@ -12,7 +12,7 @@ namespace RotundWorld
 		/// pull, builds strain, heat and exhaustion on it, and handles the jump-tap boost shove.
 		/// Does nothing while this player is piggybacked.
 		/// </summary>
-		public static void BPUUpdatePass5(Player self)
+		public static void BPUpdatePushAndBoost(Player self)
 		{
 			bool flag = patch_Player.IsPiggyBacked(self);
 			if (!flag)

@@ -406,7 +406,7 @@ namespace RotundWorld
             if (belly.isStuck && across == (belly.verticalStuck ? belly.myFlipValX : belly.myFlipValY) && belly.wiggleCount < 10)
                 belly.wiggleCount++;
 
-            BPUUpdatePass5(self);
+            BPUpdatePushAndBoost(self);
 
             // Food on the back: a double tap of grab stores food or takes it back out
             FoodOnBack food = belly.foodOnBack;
