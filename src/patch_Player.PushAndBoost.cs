@@ -173,15 +173,10 @@ namespace RotundWorld
 						bool flag23;
 						if (patch_Player.ObjIsPushingOrPullingOther(physicalObject))
 						{
-							Player player2 = self;
-							Player.InputPackage[] input = player2.input;
-							int num = 0;
-							int x = input[num].x;
-							num = 0;
 							// True only when the push or pull is active and nonzero x input
 							// matches the target's x flip direction. flag25 below does the same
 							// for y.
-							flag23 = (x != num && self.input[num].x == patch_Player.ObjGetXFlipDirection(physicalObject));
+							flag23 = (self.input[0].x != 0 && self.input[0].x == patch_Player.ObjGetXFlipDirection(physicalObject));
 						}
 						else
 						{
@@ -191,12 +186,7 @@ namespace RotundWorld
 						bool flag25;
 						if (patch_Player.ObjIsPushingOrPullingOther(physicalObject))
 						{
-							Player player2 = self;
-							Player.InputPackage[] input = player2.input;
-							int num = 0;
-							int x = input[num].y;
-							num = 0;
-							flag25 = (x != num && self.input[num].y == patch_Player.ObjGetYFlipDirection(physicalObject));
+							flag25 = (self.input[0].y != 0 && self.input[0].y == patch_Player.ObjGetYFlipDirection(physicalObject));
 						}
 						else
 						{
@@ -1133,19 +1123,7 @@ namespace RotundWorld
 						bool flag106;
 						if (physicalObject != null)
 						{
-							Player player3 = self;
-							Player.InputPackage[] input = player3.input;
-							int num = 0;
-							bool flag107;
-							if (input[num].x == 0)
-							{
-								flag107 = (self.input[num].y != 0);
-							}
-							else
-							{
-								flag107 = true;
-							}
-							flag106 = flag107;
+							flag106 = (self.input[0].x != 0 || self.input[0].y != 0);
 						}
 						else
 						{
