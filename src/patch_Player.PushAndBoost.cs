@@ -730,10 +730,7 @@ namespace RotundWorld
 								// When pulling, the head gets 1.5× the correction and the rear
 								// half. The rear also gets an extra 1.2 flip-direction bias
 								// outside pipes, and that total is multiplied by 1.2.
-								float x2 = self.bodyChunks[0].vel.x - num22 * ((!flag71) ? 1f : 1.5f);
-								self.bodyChunks[0].vel.x = x2;
-								ref float x3 = ref self.bodyChunks[1].vel.x;
-								float x4 = num22;
+								self.bodyChunks[0].vel.x -= num22 * ((!flag71) ? 1f : 1.5f);
 								float x5;
 								if (!flag71)
 								{
@@ -743,17 +740,14 @@ namespace RotundWorld
 								{
 									x5 = 0.5f;
 								}
-								float num25 = x4 + 1.2f * BellyClass.GetBelly(self).myFlipValX * ((!BellyClass.GetBelly(self).inPipeStatus) ? 1f : 0f);
+								float num25 = num22 + 1.2f * BellyClass.GetBelly(self).myFlipValX * ((!BellyClass.GetBelly(self).inPipeStatus) ? 1f : 0f);
 								float num26 = num25 * 1.2f;
-								float y = x3 - num26 * x5;
-								self.bodyChunks[1].vel.x = y;
+								self.bodyChunks[1].vel.x -= num26 * x5;
 								// Velocity against the held x direction is damped: more while
 								// straining (÷2.5), less otherwise (÷1 head, ÷0.8 rear).
 								bool flag72 = self.bodyChunks[0].vel.x < 0f != ((self.input[0].x < 0) ? true : false);
 								if (flag72)
 								{
-									ref float x7 = ref self.bodyChunks[0].vel.x;
-									float x8 = x7;
 									float y2;
 									if (!flag28)
 									{
@@ -763,14 +757,11 @@ namespace RotundWorld
 									{
 										y2 = 2.5f;
 									}
-									float y3 = x8 / y2;
-									x7 = y3;
+									self.bodyChunks[0].vel.x /= y2;
 								}
 								bool flag73 = self.bodyChunks[1].vel.x < 0f != ((self.input[0].x < 0) ? true : false);
 								if (flag73)
 								{
-									ref float x9 = ref self.bodyChunks[1].vel.x;
-									float x10 = x9;
 									float y4;
 									if (!flag28)
 									{
@@ -780,8 +771,7 @@ namespace RotundWorld
 									{
 										y4 = 2.5f;
 									}
-									float y5 = x10 / y4;
-									x9 = y5;
+									self.bodyChunks[1].vel.x /= y4;
 								}
 							}
 						}
