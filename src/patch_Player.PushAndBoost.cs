@@ -667,23 +667,13 @@ namespace RotundWorld
 											patch_Player.ObjGainHeat(physicalObject, 250);
 											patch_Player.ObjSetWideEyes(physicalObject, 45);
 											Vector2 vector = patch_Player.ObjGetHeadPos(physicalObject);
-											float d = 6f;
-											float d2 = 8f;
-											float d3 = 6f;
-											float d4 = 20f;
-											int d5 = 6;
-											ExplosionSpikes explosionSpikes = new ExplosionSpikes(self.room, vector, d5, d2, d, d3, d4, new Color(1f, 1f, 1f, 0.5f));
+											ExplosionSpikes explosionSpikes = new ExplosionSpikes(self.room, vector, 6, 8f, 6f, 6f, 20f, new Color(1f, 1f, 1f, 0.5f));
 											self.room.AddObject(explosionSpikes);
 										}
 										else
 										{
 											Vector2 pos3 = physicalObject.bodyChunks[1].pos;
-											float d6 = 6f;
-											float d7 = 8f;
-											float d8 = 6f;
-											float d9 = 10f;
-											int d10 = 8;
-											ExplosionSpikes explosionSpikes2 = new ExplosionSpikes(self.room, pos3, d10, d7, d6, d8, d9, new Color(1f, 1f, 1f, 0.5f));
+											ExplosionSpikes explosionSpikes2 = new ExplosionSpikes(self.room, pos3, 8, 8f, 6f, 6f, 10f, new Color(1f, 1f, 1f, 0.5f));
 											self.room.AddObject(explosionSpikes2);
 										}
 										BellyClass.Belly belly8 = BellyClass.GetBelly(self);
@@ -957,8 +947,7 @@ namespace RotundWorld
 					if (flag95)
 					{
 						Vector2 pos4 = patch_Player.GetHead(self).pos;
-						float d11 = 5f;
-						self.room.AddObject(new ExplosionSpikes(self.room, pos4, 8, 8f, d11, 5f, num29, new Color(1f, 1f, 1f, 0.5f)));
+						self.room.AddObject(new ExplosionSpikes(self.room, pos4, 8, 8f, 5f, 5f, num29, new Color(1f, 1f, 1f, 0.5f)));
 						self.room.PlaySound(SoundID.Slugcat_Normal_Jump, self.mainBodyChunk.pos, patch_Player.GetExhaustionMod(self, 60f) / 1f, 0.6f);
 					}
 					// Resetting to 15 starts the spam window checked above.
@@ -1241,8 +1230,7 @@ namespace RotundWorld
 							{
 								num45 = 4f;
 							}
-							float d12 = num45;
-							self.room.AddObject(new StrainSpark(pos5, new Vector2((float)self.flipDirection * d12, Mathf.Lerp(-2f, 6f, UnityEngine.Random.value)), 20f, Color.white));
+							self.room.AddObject(new StrainSpark(pos5, new Vector2(self.flipDirection * num45, Mathf.Lerp(-2f, 6f, UnityEngine.Random.value)), 20f, Color.white));
 						}
 					}
 				}
