@@ -222,10 +222,9 @@ namespace RotundWorld
 						// and the rest is divided by 2.3. Example: holdJump 35 gives 25/2.3 ≈
 						// 10.9, and holdJump 10 or less gives 0. It is zero when not straining.
 						float num6 = Mathf.Max(Mathf.Min(BellyClass.GetBelly(self).holdJump, 35f) - 10f, 0f) / 2.3f * (float)num5;
-						bool isNPC = self.isNPC;
 						// NPCs are given input along the target's stuck vector so their push goes
 						// the right way.
-						if (isNPC)
+						if (self.isNPC)
 						{
 							bool flag29 = patch_Player.ObjIsVerticalStuck(physicalObject);
 							if (flag29)
@@ -278,7 +277,6 @@ namespace RotundWorld
 									belly.corridorExhaustion += 10 + Mathf.RoundToInt(10f * num7);
 									patch_Player.ObjGainBoostStrain(physicalObject, 5, 12, 12);
 									patch_Player.ObjGainSquishForce(physicalObject, 12, 12);
-									Creature creature = physicalObject;
 									float num8 = 0.015f * num7;
 									float num9;
 									if (!patch_Player.ObjIsSlick(physicalObject))
@@ -289,7 +287,7 @@ namespace RotundWorld
 									{
 										num9 = 3f;
 									}
-									patch_Player.ObjGainLoosenProg(creature, num8 * num9);
+									patch_Player.ObjGainLoosenProg(physicalObject, num8 * num9);
 									patch_Player.ObjGainHeat(physicalObject, Mathf.RoundToInt(6f * num7));
 									self.AerobicIncrease(1f);
 									BellyClass.Belly belly2 = BellyClass.GetBelly(self);
@@ -322,7 +320,6 @@ namespace RotundWorld
 									patch_Player.ObjGainStuckStrain(physicalObject, 0.5f);
 									patch_Player.ObjGainBoostStrain(physicalObject, 1, 1, 10);
 									patch_Player.ObjGainSquishForce(physicalObject, 1, 5);
-									Creature creature2 = physicalObject;
 									float num10 = 0.0003f;
 									float num11;
 									if (!patch_Player.ObjIsSlick(physicalObject))
@@ -333,7 +330,7 @@ namespace RotundWorld
 									{
 										num11 = 3f;
 									}
-									patch_Player.ObjGainLoosenProg(creature2, num10 * num11);
+									patch_Player.ObjGainLoosenProg(physicalObject, num10 * num11);
 									bool flag38;
 									if (UnityEngine.Random.value < 0.2f)
 									{
@@ -396,8 +393,6 @@ namespace RotundWorld
 							num12 = 4f;
 						}
 						float num13 = num12 + num6;
-						// num14 is not read anywhere below.
-						float num14 = patch_Player.GetProgress(self) / Mathf.Max(BellyClass.GetBelly(self).tileTightnessMod / 30f - 6f, 0.1f);
 						bool flag45;
 						// Vertical handling applies for an active y push, or for a vertical stuck
 						// while straining or charging.
@@ -430,7 +425,6 @@ namespace RotundWorld
 							{
 								text = "middle";
 							}
-							string text2 = text;
 							bool flag47 = self.input[0].y == -1;
 							if (flag47)
 							{
@@ -449,7 +443,7 @@ namespace RotundWorld
 							bool flag49;
 							if (patch_Player.ObjGetStuckVector(physicalObject).y == -1f)
 							{
-								flag49 = (self.bodyChunks[0].pos.y < patch_Player.ObjGetBodyChunkPos(physicalObject, text2).y);
+								flag49 = (self.bodyChunks[0].pos.y < patch_Player.ObjGetBodyChunkPos(physicalObject, text).y);
 							}
 							else
 							{
@@ -467,7 +461,7 @@ namespace RotundWorld
 							// actively pushing in y, minus strain and boost. It never goes below
 							// zero. Example: gap 5, pushing, num13 4 gives 22-5+10-4 = 23 before
 							// the flip and gravity scaling.
-							float num15 = 22f - Mathf.Abs(patch_Player.ObjGetBodyChunkPos(physicalObject, text2).y - self.bodyChunks[0].pos.y);
+							float num15 = 22f - Mathf.Abs(patch_Player.ObjGetBodyChunkPos(physicalObject, text).y - self.bodyChunks[0].pos.y);
 							int num16;
 							if (!flag26)
 							{
@@ -631,8 +625,7 @@ namespace RotundWorld
 									// 35 strain and a bump.
 									if (flag66)
 									{
-										bool value = BPOptions.debugLogs.Value;
-										if (value)
+										if (BPOptions.debugLogs.Value)
 										{
 											Debug.Log("MOMENTUM SHOVE!: ");
 										}
@@ -705,7 +698,7 @@ namespace RotundWorld
 										{
 											// TrySplat gets physicalObject as a Player cast, which
 											// is null for non-player targets.
-											global::RotundWorld.patch_Player.TrySplat(physicalObject as Player, 0, BellyClass.GetBelly(physicalObject).stuckVector, 0.75f, 2f);
+											patch_Player.TrySplat(physicalObject as Player, 0, BellyClass.GetBelly(physicalObject).stuckVector, 0.75f, 2f);
 										}
 									}
 									else
@@ -921,8 +914,7 @@ namespace RotundWorld
 							num28 *= 2f + 10f * num30;
 							patch_Player.ObjGainBoostStrain(self, 0, Mathf.CeilToInt(10f * num30), 20);
 							self.room.PlaySound(SoundID.Slugcat_Rocket_Jump, self.mainBodyChunk.pos, 0.2f + 0.6f * num30, 0.7f + 0.4f * num30);
-							bool value = BPOptions.debugLogs.Value;
-							if (value)
+							if (BPOptions.debugLogs.Value)
 							{
 								Debug.Log("---SUPER SHOMVE " + 0.ToString() + " TIMING " + num30.ToString() + " DECAY " + 0.ToString());
 							}
@@ -952,12 +944,8 @@ namespace RotundWorld
 					}
 					// Resetting to 15 starts the spam window checked above.
 					BellyClass.GetBelly(self).boostCounter = 15;
-					bool isStuck = BellyClass.GetBelly(self).isStuck;
-					if (isStuck)
+					if (BellyClass.GetBelly(self).isStuck)
 					{
-						BellyClass.Belly belly17 = BellyClass.GetBelly(self);
-						float stuckStrain = belly17.stuckStrain;
-						float num31 = num27;
 						float num32;
 						// Multiplayer softens self strain (×0.6) and slows loosening (÷3000
 						// instead of ÷2000).
@@ -969,7 +957,7 @@ namespace RotundWorld
 						{
 							num32 = 0.6f;
 						}
-						belly17.stuckStrain = stuckStrain + num31 * num32;
+						BellyClass.GetBelly(self).stuckStrain += num27 * num32;
 						float num33;
 						if (patch_Player.GetLivingPlayers(self) <= 1)
 						{
@@ -979,9 +967,6 @@ namespace RotundWorld
 						{
 							num33 = 3000f;
 						}
-						float num34 = num33;
-						Player player3 = self;
-						float num35 = num28;
 						float num36;
 						if (!patch_Player.ObjIsSlick(self))
 						{
@@ -991,11 +976,10 @@ namespace RotundWorld
 						{
 							num36 = 3f;
 						}
-						patch_Player.ObjGainLoosenProg(player3, num35 * num36 / num34);
+						patch_Player.ObjGainLoosenProg(self, num28 * num36 / num33);
 						// Each boost flips the wiggle direction on the axis opposite the stuck
 						// axis.
-						bool verticalStuck = BellyClass.GetBelly(self).verticalStuck;
-						if (verticalStuck)
+						if (BellyClass.GetBelly(self).verticalStuck)
 						{
 							BellyClass.Belly belly18 = BellyClass.GetBelly(self);
 							belly18.myFlipValX *= -1;
@@ -1046,7 +1030,7 @@ namespace RotundWorld
 							bool flag100 = BellyPlus.splatCatEnabled;
 							if (flag100)
 							{
-								global::RotundWorld.patch_Player.TrySplat(physicalObject as Player, 0, BellyClass.GetBelly(physicalObject).stuckVector, 0.25f, 1f);
+								patch_Player.TrySplat(physicalObject as Player, 0, BellyClass.GetBelly(physicalObject).stuckVector, 0.25f, 1f);
 							}
 							SlugcatStats slugcatStats3 = self.slugcatStats;
 							string b3;
@@ -1113,7 +1097,6 @@ namespace RotundWorld
 						if (flag108)
 						{
 							patch_Player.ObjGainStuckStrain(physicalObject, num27 / 2f);
-							Creature creature3 = physicalObject;
 							float num37 = num28 / 6000f;
 							float num38;
 							if (!patch_Player.ObjIsSlick(physicalObject))
@@ -1124,7 +1107,7 @@ namespace RotundWorld
 							{
 								num38 = 3f;
 							}
-							patch_Player.ObjGainLoosenProg(creature3, num37 * num38);
+							patch_Player.ObjGainLoosenProg(physicalObject, num37 * num38);
 							patch_Player.ObjGainBoostStrain(physicalObject, 0, 8, 14);
 							patch_Player.ObjGainSquishForce(physicalObject, 9, 15);
 							bool flag109 = patch_Player.ObjIsSlick(physicalObject);
@@ -1166,7 +1149,6 @@ namespace RotundWorld
 									num28 *= 1f + 2f * (1f - patch_Player.GetSweetSpotPerc(graspedCreature as Player));
 								}
 								patch_Player.PassDownBenifits(graspedCreature, num27 / 2f, 10, 14);
-								Creature creature4 = graspedCreature;
 								float num39 = num28 / 4000f;
 								float num40;
 								if (!patch_Player.ObjIsSlick(graspedCreature))
@@ -1177,7 +1159,7 @@ namespace RotundWorld
 								{
 									num40 = 3f;
 								}
-								patch_Player.ObjGainLoosenProg(creature4, num39 * num40);
+								patch_Player.ObjGainLoosenProg(graspedCreature, num39 * num40);
 							}
 						}
 					}
@@ -1195,9 +1177,6 @@ namespace RotundWorld
 						{
 							num41 = 10000f;
 						}
-						float num42 = num41;
-						Player player3 = self;
-						float num43 = num27;
 						float num44;
 						if (!patch_Player.ObjIsSlick(self))
 						{
@@ -1207,7 +1186,7 @@ namespace RotundWorld
 						{
 							num44 = 3f;
 						}
-						patch_Player.ObjGainLoosenProg(player3, num43 * num44 / num42);
+						patch_Player.ObjGainLoosenProg(self, num27 * num44 / num41);
 						self.room.PlaySound(SoundID.Slugcat_In_Corridor_Step, self.mainBodyChunk, false, 0.6f + BellyClass.GetBelly(self).wedgeStrain * 2f, 0.6f + BellyClass.GetBelly(self).wedgeStrain / 2f);
 						bool flag116 = patch_Player.ObjIsSlick(self);
 						if (flag116)
