@@ -221,7 +221,7 @@ namespace RotundWorld
 						// Charged-boost bonus. holdJump is capped at 35, the first 10 is ignored,
 						// and the rest is divided by 2.3. Example: holdJump 35 gives 25/2.3 ≈
 						// 10.9, and holdJump 10 or less gives 0. It is zero when not straining.
-						float num6 = Mathf.Max(Mathf.Min(BellyClass.GetBelly(self).holdJump, 35f) - 10f, 0f) / 2.3f * (float)num5;
+						float num6 = Mathf.Max(Mathf.Min(BellyClass.GetBelly(self).holdJump, 35f) - 10f, 0f) / 2.3f * num5;
 						// NPCs are given input along the target's stuck vector so their push goes
 						// the right way.
 						if (self.isNPC)
@@ -344,7 +344,7 @@ namespace RotundWorld
 									if (flag39)
 									{
 										Vector2 pos = patch_Player.GetHead(self).pos;
-										self.room.AddObject(new StrainSpark(pos, new Vector2((float)self.input[0].x, 0f) + Custom.DegToVec(360f * UnityEngine.Random.value + 0f) * 6f * UnityEngine.Random.value, 15f, Color.white));
+										self.room.AddObject(new StrainSpark(pos, new Vector2(self.input[0].x, 0f) + Custom.DegToVec(360f * UnityEngine.Random.value) * 6f * UnityEngine.Random.value, 15f, Color.white));
 									}
 									bool flag40 = self.input[0].y == -1;
 									if (flag40)
@@ -471,7 +471,7 @@ namespace RotundWorld
 							{
 								num16 = 10;
 							}
-							float num17 = num15 + (float)num16;
+							float num17 = num15 + num16;
 							num17 -= num13;
 							num17 = Mathf.Max(num17, 0f);
 							num17 *= BellyClass.GetBelly(self).myFlipValY * num4;
@@ -493,7 +493,7 @@ namespace RotundWorld
 							}
 							self.bodyChunks[0].vel.y -= num17;
 							// Velocity that opposes the held direction is cut to a third.
-							bool flag53 = self.bodyChunks[0].vel.y < 0f != ((self.input[0].y < 0) ? true : false);
+							bool flag53 = self.bodyChunks[0].vel.y < 0f != (self.input[0].y < 0);
 							if (flag53)
 							{
 								self.bodyChunks[0].vel.y /= 3f;
@@ -554,7 +554,7 @@ namespace RotundWorld
 								{
 									num19 = 1;
 								}
-								float num20 = num18 + (float)num19 - Mathf.Abs(patch_Player.ObjGetBodyChunkPos(physicalObject, "rear").x - self.bodyChunks[0].pos.x - patch_Player.BonusChunkRad(physicalObject, 1) * BellyClass.GetBelly(self).myFlipValX);
+								float num20 = num18 + num19 - Mathf.Abs(patch_Player.ObjGetBodyChunkPos(physicalObject, "rear").x - self.bodyChunks[0].pos.x - patch_Player.BonusChunkRad(physicalObject, 1) * BellyClass.GetBelly(self).myFlipValX);
 								float num21;
 								if (!BellyClass.GetBelly(self).inPipeStatus)
 								{
@@ -639,7 +639,7 @@ namespace RotundWorld
 										// bonusMomentum is static, so it is shared across all
 										// players. Example: chub 2 and overstuffed 1 give 8+3 =
 										// 11, plus 40 for Gourmand.
-										float num23 = Mathf.Max((float)(patch_Player.GetChubValue(self) * 4 + patch_Player.GetOverstuffed(self) * 3), 0f);
+										float num23 = Mathf.Max(patch_Player.GetChubValue(self) * 4 + patch_Player.GetOverstuffed(self) * 3, 0f);
 										int num24;
 										if (!(self.SlugCatClass == MoreSlugcats.MoreSlugcatsEnums.SlugcatStatsName.Gourmand))
 										{
@@ -649,7 +649,7 @@ namespace RotundWorld
 										{
 											num24 = 40;
 										}
-										patch_Player.bonusMomentum = num23 + (float)num24;
+										patch_Player.bonusMomentum = num23 + num24;
 										self.AerobicIncrease(2f);
 										// Below 450 heat the target gains another 250 and the
 										// spikes burst at its head. At 450 or more a smaller burst
@@ -728,7 +728,7 @@ namespace RotundWorld
 								self.bodyChunks[1].vel.x -= num26 * x5;
 								// Velocity against the held x direction is damped: more while
 								// straining (÷2.5), less otherwise (÷1 head, ÷0.8 rear).
-								bool flag72 = self.bodyChunks[0].vel.x < 0f != ((self.input[0].x < 0) ? true : false);
+								bool flag72 = self.bodyChunks[0].vel.x < 0f != (self.input[0].x < 0);
 								if (flag72)
 								{
 									float y2;
@@ -742,7 +742,7 @@ namespace RotundWorld
 									}
 									self.bodyChunks[0].vel.x /= y2;
 								}
-								bool flag73 = self.bodyChunks[1].vel.x < 0f != ((self.input[0].x < 0) ? true : false);
+								bool flag73 = self.bodyChunks[1].vel.x < 0f != (self.input[0].x < 0);
 								if (flag73)
 								{
 									float y4;
@@ -940,7 +940,7 @@ namespace RotundWorld
 					{
 						Vector2 pos4 = patch_Player.GetHead(self).pos;
 						self.room.AddObject(new ExplosionSpikes(self.room, pos4, 8, 8f, 5f, 5f, num29, new Color(1f, 1f, 1f, 0.5f)));
-						self.room.PlaySound(SoundID.Slugcat_Normal_Jump, self.mainBodyChunk.pos, patch_Player.GetExhaustionMod(self, 60f) / 1f, 0.6f);
+						self.room.PlaySound(SoundID.Slugcat_Normal_Jump, self.mainBodyChunk.pos, patch_Player.GetExhaustionMod(self, 60f), 0.6f);
 					}
 					// Resetting to 15 starts the spam window checked above.
 					BellyClass.GetBelly(self).boostCounter = 15;
@@ -1019,8 +1019,8 @@ namespace RotundWorld
 					if (flag98)
 					{
 						// Negative chub values are clamped to 0 so they cannot weaken a push.
-						num27 += (float)Math.Max(patch_Player.GetChubValue(self), 0);
-						bool flag99 = physicalObject as Player != null;
+						num27 += Math.Max(patch_Player.GetChubValue(self), 0);
+						bool flag99 = physicalObject is Player;
 						if (flag99)
 						{
 							// A player target far from its sweet spot takes up to twice the strain
@@ -1141,7 +1141,7 @@ namespace RotundWorld
 							bool flag113 = graspedCreature != null;
 							if (flag113)
 							{
-								num27 += (float)Math.Max(patch_Player.GetChubValue(self), 0);
+								num27 += Math.Max(patch_Player.GetChubValue(self), 0);
 								bool flag114 = graspedCreature is Player;
 								if (flag114)
 								{
