@@ -271,10 +271,9 @@ namespace RotundWorld
 									// once.
 									float num7 = Mathf.InverseLerp(32f, 25f, BellyClass.GetBelly(self).holdJump);
 									BellyClass.GetBelly(self).holdJump = 35f;
-									BellyClass.Belly belly = BellyClass.GetBelly(self);
 									// Example: num7 0.5 adds 15 exhaustion, 3 heat to the target,
 									// 5 boost strain and 25 heat to this player.
-									belly.corridorExhaustion += 10 + Mathf.RoundToInt(10f * num7);
+									BellyClass.GetBelly(self).corridorExhaustion += 10 + Mathf.RoundToInt(10f * num7);
 									patch_Player.ObjGainBoostStrain(physicalObject, 5, 12, 12);
 									patch_Player.ObjGainSquishForce(physicalObject, 12, 12);
 									float num8 = 0.015f * num7;
@@ -290,10 +289,8 @@ namespace RotundWorld
 									patch_Player.ObjGainLoosenProg(physicalObject, num8 * num9);
 									patch_Player.ObjGainHeat(physicalObject, Mathf.RoundToInt(6f * num7));
 									self.AerobicIncrease(1f);
-									BellyClass.Belly belly2 = BellyClass.GetBelly(self);
-									belly2.boostStrain += Mathf.RoundToInt(10f * num7);
-									BellyClass.Belly belly3 = BellyClass.GetBelly(self);
-									belly3.myHeat += Mathf.RoundToInt(50f * num7);
+									BellyClass.GetBelly(self).boostStrain += Mathf.RoundToInt(10f * num7);
+									BellyClass.GetBelly(self).myHeat += Mathf.RoundToInt(50f * num7);
 									self.room.PlaySound(SoundID.Slugcat_Normal_Jump, self.mainBodyChunk.pos, 1.2f * num7, 0.6f);
 									self.room.PlaySound(SoundID.Slugcat_Terrain_Impact_Medium, self.mainBodyChunk.pos, 1f, 1f);
 									bool flag35 = patch_Player.ObjIsSlick(physicalObject);
@@ -307,15 +304,12 @@ namespace RotundWorld
 								bool flag36 = num6 > 0f;
 								if (flag36)
 								{
-									BellyClass.Belly belly4 = BellyClass.GetBelly(self);
-									belly4.boostStrain++;
-									BellyClass.Belly belly5 = BellyClass.GetBelly(self);
-									belly5.corridorExhaustion++;
+									BellyClass.GetBelly(self).boostStrain++;
+									BellyClass.GetBelly(self).corridorExhaustion++;
 									bool flag37 = UnityEngine.Random.value < 0.5f;
 									if (flag37)
 									{
-										BellyClass.Belly belly6 = BellyClass.GetBelly(self);
-										belly6.corridorExhaustion++;
+										BellyClass.GetBelly(self).corridorExhaustion++;
 									}
 									patch_Player.ObjGainStuckStrain(physicalObject, 0.5f);
 									patch_Player.ObjGainBoostStrain(physicalObject, 1, 1, 10);
@@ -629,8 +623,7 @@ namespace RotundWorld
 										{
 											Debug.Log("MOMENTUM SHOVE!: ");
 										}
-										BellyClass.Belly belly7 = BellyClass.GetBelly(self);
-										belly7.corridorExhaustion += 80;
+										BellyClass.GetBelly(self).corridorExhaustion += 80;
 										patch_Player.ObjSetFwumpDelay(physicalObject, 12);
 										patch_Player.ObjGainBoostStrain(physicalObject, 5, 15, 22);
 										patch_Player.ObjGainSquishForce(physicalObject, 15, 22);
@@ -669,10 +662,8 @@ namespace RotundWorld
 											ExplosionSpikes explosionSpikes2 = new ExplosionSpikes(self.room, pos3, 8, 8f, 6f, 6f, 10f, new Color(1f, 1f, 1f, 0.5f));
 											self.room.AddObject(explosionSpikes2);
 										}
-										BellyClass.Belly belly8 = BellyClass.GetBelly(self);
-										belly8.boostStrain += 15;
-										BellyClass.Belly belly9 = BellyClass.GetBelly(self);
-										belly9.myHeat += 75;
+										BellyClass.GetBelly(self).boostStrain += 15;
+										BellyClass.GetBelly(self).myHeat += 75;
 										self.room.PlaySound(SoundID.Slugcat_Normal_Jump, self.mainBodyChunk.pos, 1.6f, 0.6f);
 										self.room.PlaySound(SoundID.Slugcat_Terrain_Impact_Medium, self.mainBodyChunk.pos, 1.4f, 1f);
 										self.jumpChunkCounter = 15;
@@ -802,8 +793,7 @@ namespace RotundWorld
 					bool flag83 = BellyClass.GetBelly(self).holdJump < 35f;
 					if (flag83)
 					{
-						BellyClass.Belly belly10 = BellyClass.GetBelly(self);
-						belly10.holdJump += 2f;
+						BellyClass.GetBelly(self).holdJump += 2f;
 					}
 				}
 				else
@@ -811,8 +801,7 @@ namespace RotundWorld
 					bool flag84 = BellyClass.GetBelly(self).holdJump > 1f;
 					if (flag84)
 					{
-						BellyClass.Belly belly11 = BellyClass.GetBelly(self);
-						belly11.holdJump -= 1f;
+						BellyClass.GetBelly(self).holdJump -= 1f;
 						bool flag85 = BellyClass.GetBelly(self).holdJump < 15f;
 						if (flag85)
 						{
@@ -862,8 +851,7 @@ namespace RotundWorld
 					{
 						patch_Player.ObjGainBoostStrain(self, 0, 10, 18);
 					}
-					BellyClass.Belly belly12 = BellyClass.GetBelly(self);
-					belly12.corridorExhaustion += 25;
+					BellyClass.GetBelly(self).corridorExhaustion += 25;
 					// num27 is the strain added and num28 the loosen amount. Both start at 18.
 					// num29 is the spike burst length.
 					num27 = 18f;
@@ -894,12 +882,10 @@ namespace RotundWorld
 					{
 						num27 /= 3f;
 						num27 *= 2f;
-						BellyClass.Belly belly13 = BellyClass.GetBelly(self);
-						belly13.boostStrain /= 2;
+						BellyClass.GetBelly(self).boostStrain /= 2;
 						self.room.PlaySound(SoundID.Slugcat_Skid_On_Ground_Init, self.mainBodyChunk, false, 1.2f, 1.2f);
 						num29 += 15f;
-						BellyClass.Belly belly14 = BellyClass.GetBelly(self);
-						belly14.struggleHintCount += 28;
+						BellyClass.GetBelly(self).struggleHintCount += 28;
 					}
 					else
 					{
@@ -919,14 +905,12 @@ namespace RotundWorld
 								Debug.Log("---SUPER SHOMVE " + 0.ToString() + " TIMING " + num30.ToString() + " DECAY " + 0.ToString());
 							}
 							BellyClass.GetBelly(self).boostBeef = Mathf.CeilToInt(5f + num30 * 20f);
-							BellyClass.Belly belly15 = BellyClass.GetBelly(self);
-							belly15.boostCounter += Mathf.CeilToInt(1.5f * num30);
+							BellyClass.GetBelly(self).boostCounter += Mathf.CeilToInt(1.5f * num30);
 							bool flag94 = BellyClass.GetBelly(self).wiggleCount > 2f;
 							if (flag94)
 							{
-								BellyClass.Belly belly16 = BellyClass.GetBelly(self);
 								// Exhaustion doubles when wiggleCount is over 2.
-								belly16.corridorExhaustion *= 2;
+								BellyClass.GetBelly(self).corridorExhaustion *= 2;
 							}
 							BellyClass.GetBelly(self).wiggleCount = 0f;
 						}
@@ -981,13 +965,11 @@ namespace RotundWorld
 						// axis.
 						if (BellyClass.GetBelly(self).verticalStuck)
 						{
-							BellyClass.Belly belly18 = BellyClass.GetBelly(self);
-							belly18.myFlipValX *= -1;
+							BellyClass.GetBelly(self).myFlipValX *= -1;
 						}
 						else
 						{
-							BellyClass.Belly belly19 = BellyClass.GetBelly(self);
-							belly19.myFlipValY *= -1;
+							BellyClass.GetBelly(self).myFlipValY *= -1;
 						}
 						SlugcatStats slugcatStats2 = self.slugcatStats;
 						string b2;
